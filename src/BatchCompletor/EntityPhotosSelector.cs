@@ -40,7 +40,7 @@ namespace BatchCompletor
                     if(Utility.IsNullOrEmpty(imageDownloader.Photo.Image))
                         continue;
 
-                    var mainPhotoValidator = new ImageValidator(imageDownloader.Photo);
+                    var mainPhotoValidator = new BatchCompletor.Images.ImageValidator(imageDownloader.Photo);
                     // PhotoSelected becomes the first photo that downloaded, set before
                     // validation, so it may be one that failed the validator and is missing from
                     // Photos.

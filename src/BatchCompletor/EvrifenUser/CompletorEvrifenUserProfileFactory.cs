@@ -1,31 +1,10 @@
 using System;
 using System.Linq;
-using Common.Helpers.Singleton;
-using BatchCompletor.FootballMatches;
-using Common.Datas.CollectionServices.Match;
-using Common.Datas.CollectionServices.MatchLeague;
-using Common.Datas.CollectionServices.MatchRegionTranlation;
-using Common.Datas.CollectionServices.MatchTime;
-using Common.Datas.CollectionServices.Match.Initialize;
-using Common.Datas.CollectionServices.Match.Highlight;
-using Common.Datas.CollectionServices.Match.Completor;
-using Common.Datas.CollectionServices.Match.RemapId;
 using NLog;
-using Common.SharedObject.Comments;
-using Common.Datas.CollectionServices.Match.Update;
-using Common.Datas.CollectionServices.MatchComments;
-using Common.Datas.CollectionServices.Match.Comment;
-using Common.Datas.CollectionServices.Match.MatchCommonaryServices;
-using Common.Datas.CollectionServices.Match.MatchStatisticsServices;
-using Common.Datas.CollectionServices.Match.MatchLineupServices;
-using Common.Datas.CollectionServices.Account;
-using Common.Configuration;
-using FacebookHttpLib.Graph.Controllers.Factories;
 using Common.SharedObject.Conversations;
 using MoreLinq;
 using FacebookHttpLib;
 using Common.Datas;
-using Common.SharedObject.Images;
 
 namespace BatchCompletor.EvrifenUser
 {
@@ -59,7 +38,7 @@ namespace BatchCompletor.EvrifenUser
                     item.Name = result.FirstName + " " + result.LastName;
                     item.Photo = result.ProfilePic;
                     Logger.Info(string.Format("Update facebook profile for {0}", item.Name));
-                    MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(item);
+                    MongoContext.Instance.UserConversationFactory.UpdateUser(item);
                 }
                 catch (Exception e)
                 {

@@ -8,7 +8,6 @@ using Common.Datas;
 using Common.PageParsers;
 using Common.SharedObject;
 using Common.SharedObject.Cinemas;
-using Common.SharedObject.ExternalWebSite;
 using Common.SharedObject.PersonBases;
 using Common.Updaters.Movies;
 using HtmlAgilityPack;

@@ -33,7 +33,7 @@ namespace BatchCompletor.MoviesSeance
 
         private readonly IList<Cinema> _movies;
 
-        private readonly GaumonMoviePerformer _moviePerformer;
+        private readonly Gaumont.GaumonMoviePerformer _moviePerformer;
 
         #endregion
 
@@ -42,7 +42,7 @@ namespace BatchCompletor.MoviesSeance
         public GaumontMovieSeanceParser(IList<Cinema> movies)
         {
             this._movies = movies;
-            this._moviePerformer = new GaumonMoviePerformer();
+            this._moviePerformer = new Gaumont.GaumonMoviePerformer();
         }
 
         #endregion

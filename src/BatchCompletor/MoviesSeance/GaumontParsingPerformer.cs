@@ -69,7 +69,7 @@ namespace BatchCompletor.MoviesSeance
                 UserName = "jane.doe@mail.example",
                 SeatNumber = 1
             };
-            var parser = new GaumontParsing(_driver, gaumontRequest);
+            var parser = new GaumontParsing(_driver, gaumontRequest, new Gaumont.Correspondance.CorrespondanceRoomsHandler(@"MoviesSeance\Gaumont\Correspondance\RoomsCorrespondanceName.xml"));
             parser.SearchAvailableSeatNumber();
             // A null result means no counts were found; the showing keeps its previous values and
             // the parser's message is logged.

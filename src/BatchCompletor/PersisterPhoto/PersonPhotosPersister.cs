@@ -7,7 +7,6 @@ using Common.Datas;
 using Evrifen.CompletorPhoto;
 using Evrifen.Service.Utilities;
 using Common.SharedObject.Persons;
-using Common.SharedObject.Vods;
 using NLog;
 
 namespace BatchCompletor.PersisterPhoto

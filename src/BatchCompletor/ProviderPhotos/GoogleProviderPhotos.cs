@@ -172,7 +172,7 @@ namespace BatchCompletor.ProviderPhotos
                         return;
                     }
 
-                    var persister = new PersonPhotosPersister(entityPhoto);
+                    var persister = new BatchCompletor.PersisterPhoto.PersonPhotosPersister(entityPhoto);
 
                     Logger.Info("Persisting in database..");
                     persister.Persister();

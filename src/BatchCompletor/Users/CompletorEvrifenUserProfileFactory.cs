@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using FacebookHttpLib;
 using BatchCompletor.MoviesNotes;
-using BatchCompletor.Tokens;
 using Common;
 using Evrifen.Service.Utilities;
 using Common.Datas;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Common.SharedObject.Person;
+using Common.SharedObject.Persons;
 using MoreLinq;
 using OpenQA.Selenium;
 using OpenQA.Selenium.Chrome;
@@ -26,7 +26,7 @@ namespace Evrifen.CompletorPhoto
 
         public override void Compute()
         {
-            using (IWebDriver driver = new FirefoxDriver(new FirefoxBinary(), new FirefoxProfile(), TimeSpan.FromSeconds(180)))
+            using (IWebDriver driver = new FirefoxDriver(FirefoxDriverService.CreateDefaultService(), new FirefoxOptions { Profile = new FirefoxProfile() }, TimeSpan.FromSeconds(180)))
             {
                 IJavaScriptExecutor js = driver as IJavaScriptExecutor;
                 // Clears any leave-page prompt so later navigations are not blocked by a dialog.
@@ -85,7 +85,7 @@ namespace Evrifen.CompletorPhoto
                                     {
                                         driver.FindElement(By.XPath(point.XPath)).Click();
                                         Thread.Sleep(3000);
-                                        driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromSeconds(15));
+                                        driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromSeconds(15);
                                         SetPageResult(driver);
                                         // Takes the first img on the opened page as the full-size
                                         // picture.

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Common.CineData;
+using Common.Datas;
 
 namespace Evrifen.CompletorPhoto
 {

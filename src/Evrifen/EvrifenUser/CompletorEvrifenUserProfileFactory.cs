@@ -1,6 +1,5 @@
 using System.Linq;
-using Common.CineData;
-using Common.Datas.CollectionFactories;
+using Common.Datas;
 using Common.SharedObject.Conversations;
 using Evrifen.CompletorPhoto;
 using FacebookHttpLib;
@@ -33,7 +32,7 @@ namespace Evrifen.EvrifenUser
                         // A missing first or last name still yields a leading or trailing space.
                         item.Name = profileInfo.FirstName + " " + profileInfo.LastName;
                         item.Photo = profileInfo.ProfilePic;
-                        MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(item);
+                        MongoContext.Instance.UserConversationFactory.UpdateUser(item);
                     }
                 });
         }

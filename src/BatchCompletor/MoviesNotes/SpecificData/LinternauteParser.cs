@@ -7,7 +7,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
 {
     public class LinternauteParser : WebSiteParser
     {
-        public LinternauteParser(ChromeDriver driver, string url) : base(driver, url)
+        public LinternauteParser(ChromeDriver driver, string url, string allocineUrl) : base(driver, url, allocineUrl)
         {
         }
 

@@ -27,7 +27,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
         public static string Allocine = "allociné";
         public static string RottenTomatoes = "rotten tomatoes";
         public static string LInternaute = "l'internaute";
-        public static string CommeAuCinema = "Comme Au Cinema";
+        public static string CommeAuCinema = "comme au cinema";
         public static string CapCinema = "cap cinéma";
         public static string Telerama = "télérama";
     }
@@ -184,8 +184,8 @@ namespace BatchCompletor.MoviesNotes.SpecificData
                     var model =
                         commentator.Critics.SingleOrDefault(a => a.MovieLink == AllocineUrl) ??
                         new EntityCritics() {MovieLink = AllocineUrl};
-                    var ratingNode = iListItem.FindElementIfExists(By.XPath(".//span[@class='rating-other-user-rating']"));
-                    var rating = ratingNode?.FindElements(By.TagName("span")).FirstOrDefault();
+                    var userRatingNode = iListItem.FindElementIfExists(By.XPath(".//span[@class='rating-other-user-rating']"));
+                    var rating = userRatingNode?.FindElements(By.TagName("span")).FirstOrDefault();
                     if (rating != null)
                     {
                         // The rating is the first inner span, out of 10.
@@ -355,7 +355,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
             Add(WebSiteType.SensCritique, (driver, url, allocineUrl) => new SensCritiqueWebSiteParser(driver, url, allocineUrl));
             Add(WebSiteType.Allocine, (driver, url, allocineUrl) => new AllocineParser(driver, url, allocineUrl));
             Add(WebSiteType.RottenTomatoes, (driver, url, allocineUrl) => new RottenTomatoesParser(driver, url, allocineUrl));
-            Add(WebSiteType.LInternaute, (driver, url, allocineUrl) => new LInternauteParser(driver, url, allocineUrl));
+            Add(WebSiteType.LInternaute, (driver, url, allocineUrl) => new LinternauteParser(driver, url, allocineUrl));
             Add(WebSiteType.CapCinema, (driver, url, allocineUrl) => new CapcineParser(driver, url, allocineUrl));
             Add(WebSiteType.CommeAuCinema, (driver, url, allocineUrl) => new CommeAuCinemaParser(driver,url,allocineUrl));
             Add(WebSiteType.Telerama, (driver, url, allocineUrl) => new TeleramaParser(driver,url,allocineUrl));

@@ -8,7 +8,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
 {
     public class RottentomatoesParser : WebSiteParser
     {
-        public RottentomatoesParser(ChromeDriver driver, string url) : base(driver, url)
+        public RottentomatoesParser(ChromeDriver driver, string url, string allocineUrl) : base(driver, url, allocineUrl)
         {
         }
 

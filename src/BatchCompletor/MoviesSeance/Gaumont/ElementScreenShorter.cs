@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using Common.ImageRecorders;
+using Common.Core.Images.Recorders;
 using Evrifen.Teamcity.Loggers;
 using OpenQA.Selenium;
 

@@ -23,14 +23,14 @@ public abstract class SeatsNumberParser : WebParserAction
 	{
 		this.GaumontRequest = request;
 		this.AvailableSeats = availableSeats;
-		this.ElementScreenShorter = new ElementScreenShorter();
+		this.ElementScreenShorter = new ElementScreenShorter(driver);
 	}
 
 	protected void SetSreenShort(IWebDriver driver, IWebElement element)
 	{
 		// The image is keyed by film, date, room, projection type and showing hour.
 		var request = new MovieSeanceImageRequest(this.GaumontRequest.FilmId, this.GaumontRequest.Date, this.GaumontRequest.Room, this.GaumontRequest.FilmProjectionType, this.GaumontRequest.SeanceHour);
-		this.AvailableSeats.SeanceImageUrl = this.ElementScreenShorter.ScreenShort(driver, element, new MovieSeanceImageLocalRecorder(request));
+		this.AvailableSeats.SeanceImageUrl = this.ElementScreenShorter.ScreenShort(element, new MovieSeanceImageLocalRecorder(request));
 	}
 }
 }

@@ -1,12 +1,13 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Threading;
+using BatchCompletor.MoviesSeance.Gaumont;
 using Common.PageParsers;
 using HtmlAgilityPack;
 using OpenQA.Selenium;
 using OpenQA.Selenium.Support.UI;
 
-namespace BatchCompletor.MoviesSeance.Gaumont
+namespace BatchCompletor.MoviesSeance.ParserAction
 {
     /// <summary>
     /// Shared helpers for the browser steps. Each step owns its own Request holding status and
