@@ -11,8 +11,8 @@ using Xunit;
 namespace BatchCompletor.Tests
 {
     /// <summary>
-    /// Starts the servers of stubs/ that the program's settings point at, for the tests of one
-    /// collection, and stops them after; a server already listening is used as it is.
+    /// Starts the servers of stubs/ that the program's settings point at, with the tests' own data,
+    /// for the tests of one collection, and stops them after.
     /// </summary>
     public class StandIns : IDisposable
     {
@@ -23,6 +23,7 @@ namespace BatchCompletor.Tests
         public StandIns()
         {
             this.Start(27017, "node", $"\"{Root}/stubs/mongo/server.js\" --port 27017");
+            this.Start(8090, "node", $"\"{Root}/stubs/web/server.js\" --port 8090 --data \"{Root}/tests/BatchCompletor.Tests/web.json\"");
         }
 
         public static IMongoDatabase Database
@@ -45,7 +46,7 @@ namespace BatchCompletor.Tests
 
         protected void Start(int port, string program, string arguments)
         {
-            if (Listening(port)) return;
+            if (Listening(port)) throw new InvalidOperationException($"port {port} is taken: stop the servers of stubs/start before the tests");
             this._processes.Add(Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, WorkingDirectory = Root }));
             for (var i = 0; i < 100 && !Listening(port); i++) Thread.Sleep(100);
             if (!Listening(port)) throw new InvalidOperationException($"{program} {arguments} does not listen on {port}");
