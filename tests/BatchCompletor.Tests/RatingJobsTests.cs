@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common.Datas;
+using Common.SharedObject.Cinemas;
+using Common.SharedObject.PersonBases;
+using Xunit;
+
+namespace BatchCompletor.Tests
+{
+    /// <summary>
+    /// The rating jobs, run as the program runs them, on the stand-ins: Google's rating panel, then
+    /// each rating site.
+    /// </summary>
+    [Collection("stand-ins")]
+    public class RatingJobsTests
+    {
+        private const string DuneLink = "http://www.allocine.fr/film/fichefilm_gen_cfilm=178014.html";
+
+        private static Cinema Movie(string name, int awards = 0, DateTime? releaseDate = null, DateTime? projectingDay = null)
+        {
+            return new Cinema
+            {
+                Name = name,
+                Link = $"http://www.allocine.fr/film/{name.ToLower()}.html",
+                Awards = Enumerable.Repeat("Prix", awards).ToList(),
+                ReleaseDate = releaseDate ?? DateTime.Today.AddYears(-1),
+                ProjectingDays = projectingDay == null ? new List<ProjectingDay>() : new List<ProjectingDay> { new ProjectingDay { Date = projectingDay.Value } }
+            };
+        }
+
+        private static Dictionary<string, Cinema> Run(string mode, int start, int offset)
+        {
+            StandIns.Store<Commentator>("commentators");
+            new CompletorProcessor().Process(mode, start, offset);
+            return MongoContext.Instance.CinemaFactory.GetItems().ToDictionary(a => a.Name);
+        }
+
+        private static Dictionary<string, double> VoterCounts(Cinema movie)
+        {
+            return movie.ExternalNotes.ToDictionary(a => a.Site, a => a.VoterCount);
+        }
+
+        [Fact]
+        public void NoteMovieRatesTheMoviesWithMostAwardsFirst()
+        {
+            var dune = Movie("Dune", 3);
+            dune.Link = DuneLink;
+            StandIns.Store("cinemas", Movie("Heat"), dune, Movie("Paddington", 2));
+
+            var movies = Run(CompletorProcessorMode.CompleteNoteMovie, 0, 2);
+
+            Assert.Equal(new Dictionary<string, double>
+            {
+                ["IMDb"] = 812345, ["AlloCiné"] = 12345, ["SensCritique"] = 1200, ["Rotten Tomatoes"] = 345,
+                ["L'Internaute"] = 1234, ["Cap Cinéma"] = 1234, ["Comme au Cinema"] = 567, ["Télérama"] = 2345
+            }, VoterCounts(movies["Dune"]));
+            var imdb = movies["Dune"].ExternalNotes.Single(a => a.Site == "IMDb");
+            Assert.Equal("8,0/10", imdb.Note);
+            Assert.Equal("https://www.imdb.com/title/tt1160419/", imdb.UrlSite);
+            Assert.Null(movies["Paddington"].ExternalNotes);
+            Assert.Null(movies["Heat"].ExternalNotes);
+
+            var commentators = MongoContext.Instance.CommentatorCollectionFactory.GetItems().OrderBy(a => a.Link).ToList();
+            Assert.Equal(new[] { "https://www.imdb.com/user/ur1/", "https://www.imdb.com/user/ur2/" }, commentators.Select(a => a.Link));
+            var critic = Assert.Single(commentators[0].Critics);
+            Assert.Equal("Jane Critic", commentators[0].FullName);
+            Assert.Equal("www.imdb.com", commentators[0].Source);
+            Assert.Equal(DuneLink, critic.MovieLink);
+            Assert.Equal(8, critic.Note);
+            Assert.Equal(10, critic.NoteBase);
+            Assert.Equal(new DateTime(2024, 3, 5), critic.Date.ToLocalTime().Date);
+            Assert.Equal("A vast and patient film.", critic.Comment);
+        }
+
+        [Fact]
+        public void NoteMovieOnDisplayRatesTheMoviesOfTheLastTwentyDays()
+        {
+            StandIns.Store("cinemas", Movie("Heat", releaseDate: DateTime.Today.AddDays(-30)),
+                Movie("Alien", releaseDate: DateTime.Today.AddDays(-5)), Movie("Oppenheimer", releaseDate: DateTime.Today.AddDays(-15)));
+
+            var movies = Run(CompletorProcessorMode.CompleteNoteMovieOnDisplay, 0, 5);
+
+            Assert.Equal(new Dictionary<string, double> { ["AlloCiné"] = 4321, ["Télérama"] = 210 }, VoterCounts(movies["Alien"]));
+            Assert.Equal(new Dictionary<string, double> { ["SensCritique"] = 980 }, VoterCounts(movies["Oppenheimer"]));
+            Assert.Null(movies["Heat"].ExternalNotes);
+        }
+
+        [Fact]
+        public void NoteNextMovieRatesTheMoviesOfTheNextTwoMonths()
+        {
+            StandIns.Store("cinemas", Movie("Alien", releaseDate: DateTime.Today.AddDays(10)),
+                Movie("Oppenheimer", releaseDate: DateTime.Today.AddDays(40)), Movie("Heat", releaseDate: DateTime.Today.AddMonths(3)));
+
+            var movies = Run(CompletorProcessorMode.CompleteNoteNextMovie, 0, 5);
+
+            Assert.Equal(2, movies["Alien"].ExternalNotes.Count);
+            Assert.Equal(980, Assert.Single(movies["Oppenheimer"].ExternalNotes).VoterCount);
+            Assert.Null(movies["Heat"].ExternalNotes);
+        }
+
+        [Fact]
+        public void NoteMovieThisWeekRatesTheMoviesProjectedThisWeek()
+        {
+            StandIns.Store("cinemas", Movie("Heat", projectingDay: DateTime.Today), Movie("Alien", projectingDay: DateTime.Today.AddDays(8)),
+                Movie("Oppenheimer", projectingDay: DateTime.Today.AddHours(12)));
+
+            var movies = Run(CompletorProcessorMode.CompleteNoteMovieThisWeek, 0, 5);
+
+            Assert.Equal(new Dictionary<string, double> { ["IMDb"] = 700123, ["AlloCiné"] = 9876 }, VoterCounts(movies["Heat"]));
+            Assert.Single(movies["Oppenheimer"].ExternalNotes);
+            Assert.Null(movies["Alien"].ExternalNotes);
+            Assert.Equal("The best heist film.", MongoContext.Instance.CommentatorCollectionFactory.GetItems().Single().Critics.Single().Comment);
+        }
+    }
+}
