@@ -24,7 +24,14 @@ namespace BatchCompletor.Tests
         {
             this.Start(27017, "node", $"\"{Root}/stubs/mongo/server.js\" --port 27017");
             this.Start(8090, "node", $"\"{Root}/stubs/web/server.js\" --port 8090 --data \"{Root}/tests/BatchCompletor.Tests/web.json\"");
+            Directory.CreateDirectory(FtpFolder);
+            this.Start(21, "/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p 21 -w -d \"{FtpFolder}\" -u {ConfigurationManager.AppSettings["ftp-user"]} -P {ConfigurationManager.AppSettings["ftp-password"]}");
         }
+
+        /// <summary>
+        /// The files of the FTP server.
+        /// </summary>
+        public static string FtpFolder { get; } = Path.Combine(Path.GetTempPath(), $"batchcompletor-ftp-{Guid.NewGuid():N}");
 
         public static IMongoDatabase Database
         {
@@ -78,6 +85,8 @@ namespace BatchCompletor.Tests
                 process.Kill();
                 process.WaitForExit();
             }
+
+            Directory.Delete(FtpFolder, true);
         }
     }
 
