@@ -58,8 +58,8 @@ function png(width, height, seed) {
   ]);
 }
 
-function respond(response, status, type, body) {
-  response.writeHead(status, { "Content-Type": type, "Cache-Control": "no-store" });
+function respond(response, status, type, body, headers) {
+  response.writeHead(status, { "Content-Type": type, "Cache-Control": "no-store", ...headers });
   response.end(body);
 }
 
@@ -80,7 +80,7 @@ function handle(request, response, secure) {
   const site = sites.get(url.hostname);
   const page = site && site.handle(url, context, request);
   if (!page) return respond(response, 404, "text/html; charset=utf-8", "<html><body>Not found</body></html>");
-  respond(response, page.status || 200, page.type || "text/html; charset=utf-8", page.body);
+  respond(response, page.status || 200, page.type || "text/html; charset=utf-8", page.body, page.headers);
 }
 
 const certificateFolder = fs.mkdtempSync(path.join(os.tmpdir(), "web-stand-in-"));

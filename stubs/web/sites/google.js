@@ -1,6 +1,6 @@
 // Stand-in for Google search. On /search, tbm=isch asks for the image search of a person, answered
-// with the photos the data file gives that person ("google.images": {name: [file names]}), each
-// result opening a preview with the link to the full image; any other query shows the rating panel
+// with the photos the data file gives that person ("google.images": {name: [file names]}), a click
+// on a result showing in the page the link to the full image; any other query shows the rating panel
 // of the data file's movie whose name the query carries ("google.ratings": {name: [{site, note,
 // url}]}), and no panel when there is none.
 "use strict";
@@ -9,18 +9,14 @@ const { escape, page } = require("../html");
 function images(url, { data, self }) {
   const name = url.searchParams.get("q") || "";
   const photos = (data.google.images || {})[name] || [];
-  const results = photos.map((photo) => {
-    const preview = `/imgres?q=${encodeURIComponent(name)}&imgurl=${encodeURIComponent(`${self}/images/${photo}`)}`;
-    return `<div class="rg_bx"><a class="rg_l" href="${escape(preview)}"><img src="${self}/images/${escape(photo.replace(/-\d+x\d+\.png$/, ""))}-90x120.png" width="90" height="120"></a></div>`;
-  });
-  return { body: page(`${name} - Recherche Google`, `<div id="search"><div id="rg">${results.join("")}</div></div>`) };
-}
-
-function preview(url) {
-  const image = url.searchParams.get("imgurl");
+  const results = photos.map((photo) =>
+    `<div class="rg_bx"><a class="rg_l" href="#" data-image="${self}/images/${escape(photo)}" onclick="preview(this); return false;">`
+    + `<img src="${self}/images/${escape(photo.replace(/-\d+x\d+\.png$/, ""))}-90x120.png" width="90" height="120"></a></div>`);
   return {
-    body: page("Google Images", `<div id="irc_cc"><img src="${escape(image)}" width="120">
-<a class="irc_fsl" href="${escape(image)}"><span>Afficher l'image</span></a></div>`),
+    body: page(`${name} - Recherche Google`, `<div id="search"><div id="rg">${results.join("")}</div><div id="irc_cc"></div></div>
+<script>function preview(result) {
+  document.getElementById("irc_cc").innerHTML = '<a class="irc_fsl" href="' + result.dataset.image + '"><span>Afficher l&#39;image</span></a>';
+}</script>`),
   };
 }
 
@@ -34,7 +30,6 @@ function ratings(url, { data }) {
 }
 
 function handle(url, context) {
-  if (url.pathname === "/imgres") return preview(url);
   if (url.pathname !== "/search") return null;
   return url.searchParams.get("tbm") === "isch" ? images(url, context) : ratings(url, context);
 }

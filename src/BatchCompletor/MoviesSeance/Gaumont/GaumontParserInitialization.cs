@@ -26,15 +26,15 @@ namespace BatchCompletor.MoviesSeance.Gaumont
             Logger.Info("-------> Load page");
             LoadPage(this.Driver, this.Request.WebSiteUrl);
 
-            // Keeps selecting a department while the region prompt is shown; the loop exits only
-            // once the prompt appears after a selection.
+            // Keeps selecting a department while the region prompt is shown; the loop exits once a
+            // selection has taken the prompt away.
             if (this.NeedSelectRegion())
             {
                 do
                 {
                     Logger.Info("-------> Choice departement");
                     this.SelectDepartement(this._departement, this._city);
-                } while (!this.NeedSelectRegion());
+                } while (this.NeedSelectRegion());
             }
 
             if (this.ErrorHappenned()) return;

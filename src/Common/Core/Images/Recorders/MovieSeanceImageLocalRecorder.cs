@@ -43,7 +43,7 @@ namespace Common.Core.Images.Recorders
 
         protected override string GetRemotePath()
         {
-            var name = Regex.Replace($"{this._request.Room}_{this._request.ProjectionType}_{this._request.SeanceHour}", @"[^\w]+", "-");
+            var name = Regex.Replace($"{this._request.Room} {this._request.ProjectionType} {this._request.SeanceHour}", @"[\W_]+", "-").Trim('-');
             return $"/Movies/{this._request.FilmId}/Seances/{this._request.Date:dd_MM_yyyy}/{name}.png";
         }
     }
