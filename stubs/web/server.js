@@ -91,7 +91,8 @@ const cert = fs.readFileSync(path.join(certificateFolder, "cert.pem"));
 
 const secureServer = http.createServer((request, response) => handle(request, response, true));
 const server = http.createServer((request, response) => handle(request, response, false));
-server.on("connect", (request, socket) => {
+server.on("connect", (request, socket, head) => {
+  if (head.length) socket.unshift(head);
   socket.write("HTTP/1.1 200 Connection Established\r\n\r\n");
   const secureSocket = new tls.TLSSocket(socket, { isServer: true, key, cert });
   secureSocket.on("error", () => socket.destroy());
