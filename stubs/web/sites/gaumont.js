@@ -2,8 +2,8 @@
 // films: [{slug, name, seances: [{cinema, day (days from today), format, time, flow, seats}]}]}.
 // Like the site, the home page shows the region prompt (localisation-mini, "cinémas en France")
 // until a department is chosen, then the films. A film page lists its dates, formats, cinemas and
-// times; each time leads to the booking of its flow: "standard" (connection form, number of seats,
-// seat list) or "app" (the cgp-front-app seat map of svg images). A seat map is a list of rows,
+// times; each time leads to the booking of its flow: "standard" (connection form, then in the same
+// page the number of seats, then the seat list) or "app" (the cgp-front-app seat map of svg images). A seat map is a list of rows,
 // one letter a seat: c classic, C classic taken, d duo, D duo taken, h handicapped, . no seat.
 "use strict";
 const { escape, page } = require("../html");
@@ -53,17 +53,18 @@ function filmPage(film) {
 }
 
 function standardBooking(film, index, step, seance) {
-  const base = `/reservation/${film.slug}/${index}`;
   if (step === "") {
-    return page("Réservation", `<div class="resa"><div class="bandeau_resa">${escape(film.name)} - ${escape(seance.time)}</div></div>
-<form id="reservationFirst" action="${base}/places" method="get">
+    return page("Réservation", `<div class="resa"><div id="bandeau" class="bandeau_resa">${escape(film.name)} - ${escape(seance.time)}</div></div>
+<form id="reservationFirst" onsubmit="return false;">
 <div class="connexionPart"><input type="email" id="email" name="email"></div>
-<div class="suiteConnexion" style="display:none"><input type="submit" name="sansConnexion" value="Continuer sans compte"></div></form>`);
-  }
-  if (step === "/places") {
-    return page("Réservation", `<div class="resa"><div class="bandeau_resa etape">Nombre de places</div></div>
-<div class="blockForm"><select id="nbPlace"><option value="1">1 place</option><option value="2">2 places</option></select>
-<button rel="pageChoixPlace" onclick="location.href='${base}/plan'">Choisir mes places</button></div>`);
+<div class="suiteConnexion" style="display:none"><input type="submit" name="sansConnexion" value="Continuer sans compte" onclick="seatNumber(); return false;"></div></form>
+<div id="places" class="blockForm" style="display:none"><select id="nbPlace"><option value="1">1 place</option><option value="2">2 places</option></select>
+<button rel="pageChoixPlace" onclick="location.href='/reservation/${film.slug}/${index}/plan'">Choisir mes places</button></div>
+<script>function seatNumber() {
+  document.getElementById("bandeau").className = "bandeau_resa etape";
+  document.getElementById("reservationFirst").style.display = "none";
+  document.getElementById("places").style.display = "block";
+}</script>`);
   }
   const rows = seance.seats.map((row, rowIndex) => {
     const seats = [...row].map((seat, seatIndex) => {
@@ -98,7 +99,7 @@ function handle(url, { data }, request) {
   const filmMatch = url.pathname.match(/^\/films\/([\w-]+)$/);
   const film = filmMatch && gaumont.films.find((candidate) => candidate.slug === filmMatch[1]);
   if (film) return { body: filmPage(film) };
-  const booking = url.pathname.match(/^(\/app)?\/reservation\/([\w-]+)\/(\d+)(\/places|\/plan)?$/);
+  const booking = url.pathname.match(/^(\/app)?\/reservation\/([\w-]+)\/(\d+)(\/plan)?$/);
   const bookedFilm = booking && gaumont.films.find((candidate) => candidate.slug === booking[2]);
   const seance = bookedFilm && bookedFilm.seances[Number(booking[3])];
   if (!seance) return null;
