@@ -33,15 +33,9 @@ namespace Common.SharedObject.Cinemas
     /// </summary>
     public class Cinema : Film
     {
-        public Cinema()
-        {
-            this.Awards = new List<string>();
-            this.ProjectingDays = new List<ProjectingDay>();
-        }
-
         public Film Movie => this;
 
-        public List<string> Awards { get; set; }
+        public List<string> Awards { get; set; } = new List<string>();
 
         public double SpectatorNote { get; set; }
 
@@ -49,7 +43,7 @@ namespace Common.SharedObject.Cinemas
 
         public List<Video> Videos { get; set; }
 
-        public List<ProjectingDay> ProjectingDays { get; set; }
+        public List<ProjectingDay> ProjectingDays { get; set; } = new List<ProjectingDay>();
     }
 
     public class ProjectingDay
