@@ -15,6 +15,8 @@ const appImages = { c: "classic", C: "classic-allocated", d: "duo", D: "duo-allo
 const colours = { classic: "#8c8", "classic-allocated": "#c66", duo: "#88c", "duo-allocated": "#a44", handicapped: "#48c", empty: "#fff" };
 
 const dateOf = (day) => new Date(Date.parse(new Date().toISOString().slice(0, 10)) + day * 86400000).toISOString().slice(0, 10);
+// The seances of a date and a format stand in one block of a cinema, as the film page's ids name it.
+const blockOf = (seance) => `${dateOf(seance.day)}_${seance.format.replace(/ /g, "")}`;
 
 function home(request, gaumont) {
   const department = (/(?:^|;\s*)departement=(\w+)/.exec(request.headers.cookie || "") || [])[1];
@@ -37,10 +39,10 @@ function filmPage(film) {
     .map((date) => `<option class="date-${date}" value="${date}">${date}</option>`);
   const formats = distinct(film.seances.map((seance) => seance.format)).map((format) => `<option>${escape(format)}</option>`);
   const cinemas = distinct(film.seances.map((seance) => seance.cinema)).map((cinema) => {
-    const blocks = distinct(film.seances.filter((seance) => seance.cinema === cinema).map((seance) => `${dateOf(seance.day)}_${seance.format.replace(/ /g, "")}`))
+    const blocks = distinct(film.seances.filter((seance) => seance.cinema === cinema).map(blockOf))
       .map((block) => {
         const times = film.seances.map((seance, index) => ({ seance, index }))
-          .filter(({ seance }) => seance.cinema === cinema && `${dateOf(seance.day)}_${seance.format.replace(/ /g, "")}` === block)
+          .filter(({ seance }) => seance.cinema === cinema && blockOf(seance) === block)
           .map(({ seance, index }) => `<li><a class="bulle-horaire" href="${site}${seance.flow === "app" ? "/app" : ""}/reservation/${film.slug}/${index}">${escape(seance.time)}</a></li>`);
         return `<li id="sceance-reserver_${escape(block)}"><ul>${times.join("")}</ul></li>`;
       });
