@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Datas;
 using Common.SharedObject.Cinemas;
+using Common.SharedObject.Critics;
 using Common.SharedObject.PersonBases;
 using Xunit;
 
@@ -29,9 +30,9 @@ namespace BatchCompletor.Tests
             };
         }
 
-        private static Dictionary<string, Cinema> Run(string mode, int start, int offset)
+        private static Dictionary<string, Cinema> Run(string mode, int start, int offset, params Commentator[] commentators)
         {
-            StandIns.Store<Commentator>("commentators");
+            StandIns.Store("commentators", commentators);
             new CompletorProcessor().Process(mode, start, offset);
             return MongoContext.Instance.CinemaFactory.GetItems().ToDictionary(a => a.Name);
         }
@@ -46,9 +47,12 @@ namespace BatchCompletor.Tests
         {
             var dune = Movie("Dune", 3);
             dune.Link = DuneLink;
-            StandIns.Store("cinemas", Movie("Heat"), dune, Movie("Paddington", 2));
+            StandIns.Store("cinemas", Movie("Alien"), dune, Movie("Paddington", 2), Movie("Heat", 1));
+            // Jane Critic's review of Heat, as an earlier run stored it.
+            var jane = new Commentator("www.imdb.com", CommentLanguage.EN) { Link = "https://www.imdb.com/user/ur1/", FullName = "Jane Critic" };
+            jane.Critics.Add(new EntityCritics { MovieLink = Movie("Heat").Link, Comment = "Too long." });
 
-            var movies = Run(CompletorProcessorMode.CompleteNoteMovie, 0, 2);
+            var movies = Run(CompletorProcessorMode.CompleteNoteMovie, 0, 3, jane);
 
             Assert.Equal(new Dictionary<string, double>
             {
@@ -59,11 +63,14 @@ namespace BatchCompletor.Tests
             Assert.Equal("8,0/10", imdb.Note);
             Assert.Equal("https://www.imdb.com/title/tt1160419/", imdb.UrlSite);
             Assert.Null(movies["Paddington"].ExternalNotes);
-            Assert.Null(movies["Heat"].ExternalNotes);
+            Assert.Null(movies["Alien"].ExternalNotes);
 
             var commentators = MongoContext.Instance.CommentatorCollectionFactory.GetItems().OrderBy(a => a.Link).ToList();
             Assert.Equal(new[] { "https://www.imdb.com/user/ur1/", "https://www.imdb.com/user/ur2/" }, commentators.Select(a => a.Link));
-            var critic = Assert.Single(commentators[0].Critics);
+            // She keeps both reviews, her Heat one updated in place.
+            Assert.Equal(new[] { Movie("Heat").Link, DuneLink }, commentators[0].Critics.Select(a => a.MovieLink));
+            Assert.Equal("The best heist film.", commentators[0].Critics[0].Comment);
+            var critic = commentators[0].Critics[1];
             Assert.Equal("Jane Critic", commentators[0].FullName);
             Assert.Equal("www.imdb.com", commentators[0].Source);
             Assert.Equal(DuneLink, critic.MovieLink);

@@ -178,9 +178,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
                     var commentator = MongoContext.Instance.CommentatorCollectionFactory.GetCommentatorByLink(llink);
                     if(commentator == null) 
                         commentator = new Commentator(uri.Host, CommentLanguage.EN) {Link = llink, FullName = link.Text.InnerTextCleaner()};
-                    // The critics list is replaced, so only this film's review is carried forward.
-                    // The lookup below therefore always creates a new EntityCritics.
-                    commentator.Critics = new List<EntityCritics>();
+                    // The stored critics stay: this film's critic, when already listed, is updated in place.
                     var model =
                         commentator.Critics.SingleOrDefault(a => a.MovieLink == AllocineUrl) ??
                         new EntityCritics() {MovieLink = AllocineUrl};
@@ -214,7 +212,8 @@ namespace BatchCompletor.MoviesNotes.SpecificData
                         model.Comment = textNode.Text.InnerTextCleaner();
                         // The critic is attached only when review text exists. Without text the
                         // commentator is later filtered out on save.
-                        commentator.Critics.Add(model);
+                        if (!commentator.Critics.Contains(model))
+                            commentator.Critics.Add(model);
                     }
 
                     // A commentator is added once per link even if several reviews share a
