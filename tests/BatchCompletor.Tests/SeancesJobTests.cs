@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Common.Datas;
 using Common.SharedObject.Cinemas;
 using Xunit;
@@ -71,6 +72,37 @@ namespace BatchCompletor.Tests
             Assert.Null(rooms["UGC Ciné Cité Les Halles"].Link);
             Assert.False(Directory.Exists(old));
             Assert.True(Directory.Exists(recent));
+        }
+
+        [Fact]
+        public async Task SeancesMovieGoesOnWhenTheDepartmentIsNotOnTheSite()
+        {
+            // The site lists no department 31: this seance keeps its previous values.
+            var wilson = Room("Gaumont Wilson", "3, place Wilson, 31000 Toulouse", "VF", "20:00");
+            wilson.Formats.Single().Seances.Single().TotalPlaceNumber = 40;
+            StandIns.Store("cinemas", new Cinema
+            {
+                Id = "65a000000000000000000202",
+                Name = "Dune",
+                ReleaseDate = DateTime.Today.AddDays(-10),
+                ProjectingDays = new List<ProjectingDay>
+                {
+                    new ProjectingDay
+                    {
+                        Date = DateTime.Today.AddDays(1),
+                        Rooms = new List<ProjectingRoom> { wilson, Room("Gaumont Opéra (côté Capucines)", "2, boulevard des Capucines, 75009 Paris 9e arrondissement", "VOSTF", "20:00") }
+                    }
+                }
+            });
+
+            var job = Task.Run(() => new CompletorProcessor().Process(CompletorProcessorMode.CompleteSeancesMovie, 0, 5));
+
+            Assert.Same(job, await Task.WhenAny(job, Task.Delay(TimeSpan.FromMinutes(3))));
+            var rooms = MongoContext.Instance.CinemaFactory.GetItems().Single().ProjectingDays.Single().Rooms
+                .ToDictionary(a => a.Name, a => a.Formats.Single().Seances.Single());
+            Assert.Equal(40, rooms["Gaumont Wilson"].TotalPlaceNumber);
+            Assert.Null(rooms["Gaumont Wilson"].Link);
+            Assert.Equal(16, rooms["Gaumont Opéra (côté Capucines)"].TotalPlaceNumber);
         }
     }
 }

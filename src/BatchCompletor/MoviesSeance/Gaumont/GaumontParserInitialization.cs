@@ -27,14 +27,14 @@ namespace BatchCompletor.MoviesSeance.Gaumont
             LoadPage(this.Driver, this.Request.WebSiteUrl);
 
             // Keeps selecting a department while the region prompt is shown; the loop exits once a
-            // selection has taken the prompt away.
+            // selection has taken the prompt away, or once the selection has failed.
             if (this.NeedSelectRegion())
             {
                 do
                 {
                     Logger.Info("-------> Choice departement");
                     this.SelectDepartement(this._departement, this._city);
-                } while (this.NeedSelectRegion());
+                } while (this.NeedSelectRegion() && !this.ErrorHappenned());
             }
 
             if (this.ErrorHappenned()) return;
