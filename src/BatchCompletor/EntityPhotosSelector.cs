@@ -41,14 +41,13 @@ namespace BatchCompletor
                         continue;
 
                     var mainPhotoValidator = new BatchCompletor.Images.ImageValidator(imageDownloader.Photo);
-                    // PhotoSelected becomes the first photo that downloaded, set before
-                    // validation, so it may be one that failed the validator and is missing from
-                    // Photos.
-                    if (PhotoSelected == null)
-                        PhotoSelected = imageDownloader.Photo;
 
                     if (mainPhotoValidator.IsValidate() == false)
                         continue;
+
+                    // PhotoSelected becomes the first photo that downloaded and validated.
+                    if (PhotoSelected == null)
+                        PhotoSelected = imageDownloader.Photo;
 
                     // Adds the validator's Photo property, not the downloader's object directly.
                     Photos.Add(mainPhotoValidator.Photo);

@@ -15,7 +15,11 @@ namespace BatchCompletor.Tests
         [Fact]
         public void ProfilePhotoUploadsTheBestPhotoOfEachPerson()
         {
-            StandIns.Store("persons", new Person { FullName = "Jane Doe" }, new Person { FullName = "John Smith" });
+            // Ann Lee's uploads fail: her folder on the FTP server can't be made, a file stands in its place.
+            const string annId = "65b000000000000000000001", annPhoto = "ftp://127.0.0.1/Persons/" + annId + "/ann-lee-old.png";
+            Directory.CreateDirectory(Path.Combine(StandIns.FtpFolder, "Persons"));
+            File.WriteAllText(Path.Combine(StandIns.FtpFolder, "Persons", annId), "");
+            StandIns.Store("persons", new Person { FullName = "Jane Doe" }, new Person { FullName = "John Smith" }, new Person { Id = annId, FullName = "Ann Lee", Photo = annPhoto });
 
             new CompletorProcessor().Process(CompletorProcessorMode.CompleteProfilePhoto, 0, 5);
 
@@ -27,6 +31,8 @@ namespace BatchCompletor.Tests
             Assert.True(File.Exists(Path.Combine(StandIns.FtpFolder, "Persons", jane.Id, "jane-doe-600x800.png")));
             Assert.Null(persons["John Smith"].Photo);
             Assert.Null(persons["John Smith"].PromotionalPhotos);
+            Assert.Equal(annPhoto, persons["Ann Lee"].Photo);
+            Assert.Equal("ann-lee-600x800.png", Path.GetFileName(persons["Ann Lee"].PromotionalPhotos.Single().Image));
         }
     }
 }

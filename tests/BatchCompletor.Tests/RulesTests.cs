@@ -39,6 +39,7 @@ namespace BatchCompletor.Tests
         [InlineData(800, 1000, 4)]
         [InlineData(500, 1000, 0)]
         [InlineData(900, 1000, 0)]
+        [InlineData(600, 0, 0)]
         public void ImageValidatorScoresThePortraitRatio(int width, int length, int score)
         {
             var photo = new Photo { Image = "http://images.example/a.png", Width = width, Length = length };

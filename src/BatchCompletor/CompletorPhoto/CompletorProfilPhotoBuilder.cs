@@ -25,9 +25,9 @@ namespace BatchCompletor.CompletorPhoto
         protected override void SetEntityNames()
         {
             // Persons with the largest filmography come first, and ties go to the earliest
-            // ParsedDate. A null filmography counts as zero.
+            // ParsedDate. A null filmography counts as zero. Start persons are skipped and OffSet taken.
             _personsWithoutPhoto = MongoContext.Instance.PersonBaseFactory.GetItems()
-               .OrderByDescending(a => a.Filmography?.Count ?? 0).ThenBy(a => a.ParsedDate).ToList();
+               .OrderByDescending(a => a.Filmography?.Count ?? 0).ThenBy(a => a.ParsedDate).Skip(Start).Take(OffSet).ToList();
             // If no persons are found, EntityNames keeps its previous value.
             if (!_personsWithoutPhoto.Any()) return;
             EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList().ToList();

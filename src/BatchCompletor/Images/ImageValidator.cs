@@ -39,6 +39,8 @@ namespace BatchCompletor.Images
 
         int GetRatio()
         {
+            // A photo whose length is not known yet has no ratio and scores 0.
+            if (_photo.Length == 0) return 0;
             return (_photo.Width * 100) / _photo.Length;
         }
 

@@ -73,8 +73,8 @@ namespace BatchCompletor.PersisterPhoto
 
                 string fileName = String.Empty;
                 int i = 0;
-                // Tries each photo in score order until one upload gives a public path. Upload
-                // errors just move on to the next photo.
+                // Tries each photo in score order until one upload gives a public path. An upload
+                // error is logged and moves on to the next photo.
                 do
                 {
                     try
@@ -83,14 +83,15 @@ namespace BatchCompletor.PersisterPhoto
                         imageRecorder.SaveFileByFtpFromRemote();
                         fileName = imageRecorder.GetPublicPathFile();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        Logger.Error("##### upload error :" + ex);
                     }
                     i++;
                 } while (Utility.IsNullOrEmpty(fileName) && i < selector.Photos.Count);
 
-                // If every upload failed, fileName is still empty and that empty value is stored.
-                person.Photo = fileName;
+                // If every upload failed, fileName is still empty and the stored profile picture stays.
+                if (!Utility.IsNullOrEmpty(fileName)) person.Photo = fileName;
                 MongoContext.Instance.PersonFactory.Update(person);
             }
             catch (Exception ex)

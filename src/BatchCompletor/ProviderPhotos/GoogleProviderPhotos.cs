@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using BatchCompletor.PersisterPhoto;
@@ -87,9 +88,8 @@ namespace BatchCompletor.ProviderPhotos
                 {
                     Logger.Info(string.Format("Launch processing for {0}", name));
                     var queryString = "https://www.google.com/search?q={0}&source=lnms&tbm=isch&sa=X&ved=0ahUKEwiw_arlwKfVAhUMZ1AKHa71AjQQ_AUICygC&biw=1920&bih=974";
-                    // Spaces become '+' in the query string. Other characters are passed as they
-                    // are.
-                    driver.Url = string.Format(queryString, name.Replace(" ", "+"));
+                    // The name is URL-encoded, so spaces become '+' and reserved characters are escaped.
+                    driver.Url = string.Format(queryString, WebUtility.UrlEncode(name));
 
                     // FindElement throws when the element is absent, so the empty catch is the
                     // normal path whenever no recaptcha is shown.
@@ -122,7 +122,7 @@ namespace BatchCompletor.ProviderPhotos
                     // browser away.
                     var originalUrl = driver.Url;
                     // Can be null when the name has no entry in EntityPhotos. Photos are then
-                    // neither collected nor checked.
+                    // not collected and nothing is persisted.
                     var entityPhoto = EntityPhotos.FirstOrDefault(a => a.Name == name);
                     SetPageResult(driver);
                     var aNodes = PageResult.SelectNodes("//a[@class='rg_l']");
@@ -164,9 +164,8 @@ namespace BatchCompletor.ProviderPhotos
                         }
                     }
 
-                    // Nothing is persisted when no photo passed. A null entityPhoto skips this
-                    // check.
-                    if (entityPhoto!= null && !entityPhoto.Photos.Any())
+                    // Nothing is persisted when no photo passed or when the name has no entityPhoto.
+                    if (entityPhoto == null || !entityPhoto.Photos.Any())
                     {
                         Logger.Error("No photo found");
                         return;

@@ -104,6 +104,7 @@ namespace Evrifen.CompletorPhoto
                                catch (Exception e)
                                {
                                     Console.WriteLine("####### error " + e.ToString());
+                                    driver.Url = principalUrl;
                                 }
                            });
                             // Nothing is persisted for a name with no collected photo.

@@ -28,12 +28,12 @@ namespace Evrifen.CompletorPhoto
         {
             try
             {
-                var wClient = new WebClient();
+                using var wClient = new WebClient();
                 var data = wClient.DownloadData(_url);
-                var ms = new MemoryStream(data);
+                using var ms = new MemoryStream(data);
                 // Throws for data that is not a readable image, which skips all four assignments
                 // below.
-                var image = Image.FromStream(ms);
+                using var image = Image.FromStream(ms);
 
                 Photo.Image = _url;
                 Photo.Link = _url;

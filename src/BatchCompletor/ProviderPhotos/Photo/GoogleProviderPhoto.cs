@@ -40,7 +40,7 @@ namespace BatchCompletor.ProviderPhotos.Photo
             System.Threading.Thread.Sleep(3000);
             SetPageResult(_request.Driver);
             var nodeImageFull = PageResult.SelectSingleNode("//img");
-            if (nodeImageFull == null) return;
+            if (nodeImageFull?.Attributes["src"] == null) return;
             var photourl = nodeImageFull.Attributes["src"].Value;
             var size = Utility.GetHeigthWidthImage(photourl);
             // Requires strictly more than 400 on both dimensions, so a 400x800 image is rejected.
