@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Common.Datas;
 using Common.SharedObject.Cinemas;
@@ -97,11 +98,24 @@ namespace BatchCompletor.Tests
         public void NoteNextMovieRatesTheMoviesOfTheNextTwoMonths()
         {
             StandIns.Store("cinemas", Movie("Alien", releaseDate: DateTime.Today.AddDays(10)),
-                Movie("Oppenheimer", releaseDate: DateTime.Today.AddDays(40)), Movie("Heat", releaseDate: DateTime.Today.AddMonths(3)));
-
-            var movies = Run(CompletorProcessorMode.CompleteNoteNextMovie, 0, 5);
+                Movie("Oppenheimer", releaseDate: DateTime.Today.AddDays(40)), Movie("Heat", releaseDate: DateTime.Today.AddMonths(3)),
+                Movie("Fast & Furious", releaseDate: DateTime.Today.AddDays(20)));
+            // Under a dot-decimal culture; Fast & Furious's rating is in the list layout, its SensCritique count "2.5K".
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+            Dictionary<string, Cinema> movies;
+            try
+            {
+                movies = Run(CompletorProcessorMode.CompleteNoteNextMovie, 0, 5);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+                CultureInfo.CurrentCulture = culture;
+            }
 
             Assert.Equal(2, movies["Alien"].ExternalNotes.Count);
+            Assert.Equal(new Dictionary<string, double> { ["SensCritique"] = 2500 }, VoterCounts(movies["Fast & Furious"]));
             Assert.Equal(980, Assert.Single(movies["Oppenheimer"].ExternalNotes).VoterCount);
             Assert.Null(movies["Heat"].ExternalNotes);
         }

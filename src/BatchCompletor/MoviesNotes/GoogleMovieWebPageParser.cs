@@ -47,10 +47,10 @@ namespace BatchCompletor.MoviesNotes
                                     if (!TryLoad(driver, $"{movie.obj.Name} film {movie.obj.ReleaseDate.Year - 1}"))
                                        if (!TryLoad(driver, $"{movie.obj.Name} film {movie.obj.ReleaseDate.Year}"))
                                           return;
-                            // Each matched anchor is one rating panel entry. Its site name and
-                            // rating are read through the span classes passed in
-                            // AddExternalNoteToMovie.
-                            var nodes = PageResult.SelectNodes("//a[@class='NY3LVe kno-fb-ctx']");
+                            // Each matched anchor, of either rating links layout, is one rating
+                            // panel entry. Its site name and rating are read through the span
+                            // classes passed in AddExternalNoteToMovie.
+                            var nodes = PageResult.SelectNodes("//a[@class='NY3LVe kno-fb-ctx'] | //div[@class='_VIf _UIf _EJf']//a");
                             if (nodes != null && nodes.Any())
                             {
                                 foreach (var node in nodes)
@@ -114,8 +114,8 @@ namespace BatchCompletor.MoviesNotes
 
         private bool TryLoad(IWebDriver driver, string keys)
         {
-            // Any '+' is turned into a space before the query goes into the URL.
-            driver.Navigate().GoToUrl($"https://www.google.fr/search?q={keys.Replace("+", " ")}");
+            // Any '+' is turned into a space, then the query is URL-encoded into the URL.
+            driver.Navigate().GoToUrl($"https://www.google.fr/search?q={Uri.EscapeDataString(keys.Replace("+", " "))}");
             // Each attempt waits a fixed 10 s. A film that misses on all five queries costs about
             // 50 s.
             Thread.Sleep(10000);

@@ -2,7 +2,7 @@
 // with the photos the data file gives that person ("google.images": {name: [file names]}), a click
 // on a result showing in the page the link to the full image; any other query shows the rating panel
 // of the data file's movie whose name the query carries ("google.ratings": {name: [{site, note,
-// url}]}), and no panel when there is none.
+// url, list}]}, an entry with list: true in the older list layout), and no panel when there is none.
 "use strict";
 const { escape, page } = require("../html");
 
@@ -24,8 +24,10 @@ function ratings(url, { data }) {
   const query = (url.searchParams.get("q") || "").toLowerCase();
   const names = Object.keys(data.google.ratings || {}).filter((name) => query.includes(name.toLowerCase()));
   const name = names.sort((a, b) => b.length - a.length)[0];
-  const links = (name ? data.google.ratings[name] : []).map((rating) =>
-    `<a class="NY3LVe kno-fb-ctx" href="${escape(rating.url)}"><span class="IZACzd">${escape(rating.note)}</span><span class="wDgjf">${escape(rating.site)}</span></a>`);
+  const links = (name ? data.google.ratings[name] : []).map((rating) => {
+    const link = `href="${escape(rating.url)}"><span class="IZACzd">${escape(rating.note)}</span><span class="wDgjf">${escape(rating.site)}</span></a>`;
+    return rating.list ? `<div class="_VIf _UIf _EJf"><a ${link}</div>` : `<a class="NY3LVe kno-fb-ctx" ${link}`;
+  });
   return { body: page(`${query} - Recherche Google`, `<div id="rhs"><div class="kp-wholepage">${links.join("")}</div></div>`) };
 }
 

@@ -9,7 +9,7 @@ const sites = {
   "www.senscritique.com": (votes) => `<div class="pvi-stats"><b class="pvi-stats-number d-link-reverse">${votes}</b> notes</div>`,
   "www.rottentomatoes.com": (votes) =>
     `<div id="scoreStats"><div class="superPageFontColor"><span class="subtle">Reviews Counted: </span><span>${votes}</span></div></div>`,
-  "www.linternaute.com": (votes) => `<div class="cine_movie__rating"><span>Internautes</span><span>7,6/10 (${votes} votes)</span></div>`,
+  "www.linternaute.com": (votes) => `<div class="cine_movie__rating"><span>Internautes</span><span>7,6/10</span><span>(${votes} votes)</span></div>`,
   "www.capcine.fr": (votes) => `<div class="note"><span class="nbvote fn">${votes} votes</span></div>`,
   "www.commeaucinema.com": (votes) => `<div class="rSnippet"><meta itemprop="reviewCount" content="${votes}"><span>Avis</span></div>`,
   "www.telerama.fr": (votes) => `<div class="notation"><span class="notation-nb-notes">${votes} notes</span></div>`,

@@ -21,11 +21,11 @@ namespace BatchCompletor.MoviesNotes.SpecificData
             // Every matching span overwrites VoterCount, so the last match on the page is kept. If
             // no span matches, VoterCount keeps its previous value.
             foreach (var node in nodes)
-                if (Regex.IsMatch(node.Text.InnerTextCleaner().Trim(), @"s*.\((?<value>[0-9]+) votes\)"))
+                if (Regex.IsMatch(node.Text.InnerTextCleaner().Trim(), @"\s*\((?<value>[0-9]+) votes\)"))
                 {
                     // The value group holds digits only, so with "(1234 votes)" the parse gives
                     // 1234.
-                    var res = Regex.Match(node.Text.InnerTextCleaner().Trim(), @"s*.\((?<value>[0-9]+) votes\)");
+                    var res = Regex.Match(node.Text.InnerTextCleaner().Trim(), @"\s*\((?<value>[0-9]+) votes\)");
                     var voterCount = res.Groups["value"];
                     if (voterCount != null)
                         VoterCount = double.Parse(voterCount.Value);

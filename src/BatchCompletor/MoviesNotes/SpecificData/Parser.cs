@@ -74,7 +74,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
         public override void Parse()
         {
             Driver.Url = Url;
-            var ratingNode = Driver.FindElementByXPath("//span[@itemprop='ratingCount']");
+            var ratingNode = Driver.FindElementIfExists(By.XPath("//span[@itemprop='ratingCount']"));
             if(ratingNode == null)
                 return;
             // Spaces used as thousands separators are stripped, e.g. "12 345" becomes 12345.
@@ -94,12 +94,12 @@ namespace BatchCompletor.MoviesNotes.SpecificData
             Driver.Url = Url;
             // The host of the film page becomes the source of any new commentator.
             var uri = new Uri(Url);
-            var ratingNode = Driver.FindElementByXPath("//span[@itemprop='ratingCount']");
+            var ratingNode = Driver.FindElementIfExists(By.XPath("//span[@itemprop='ratingCount']"));
             if(ratingNode == null)
                 return;
             // Both spaces and commas are stripped, e.g. "1,234,567" becomes 1234567.
             VoterCount = long.Parse(ratingNode.Text.InnerTextCleaner().Replace(" ", string.Empty).Replace(",", string.Empty));
-            var commentNode = Driver.FindElementByXPath("//div[@class='user-comments']");
+            var commentNode = Driver.FindElementIfExists(By.XPath("//div[@class='user-comments']"));
             if (commentNode == null)
             {
                 Logger.Warning("impossible to reach comment by class 'user-comments'");
@@ -238,14 +238,13 @@ namespace BatchCompletor.MoviesNotes.SpecificData
         public override void Parse()
         {
             Driver.Url = Url;
-            var node = Driver.FindElementByXPath("//b[@class='pvi-stats-number d-link-reverse']");
+            var node = Driver.FindElementIfExists(By.XPath("//b[@class='pvi-stats-number d-link-reverse']"));
             if(node == null)
                 return;
-            // A "K" suffix means thousands. The dot becomes a comma before parsing, e.g. "1.2K"
-            // becomes "1,2" × 1000 = 1200, which parses as intended only under a comma-decimal
-            // culture.
+            // A "K" suffix means thousands. The dot is the decimal point under any culture, e.g.
+            // "1.2K" becomes 1.2 × 1000 = 1200.
             if (node.Text.Contains("K"))
-                VoterCount = double.Parse(node.Text.InnerTextCleaner().Replace("K", string.Empty).Replace(".", ",")) * 1000;
+                VoterCount = double.Parse(node.Text.InnerTextCleaner().Replace("K", string.Empty), CultureInfo.InvariantCulture) * 1000;
             else
                 VoterCount = double.Parse(node.Text.InnerTextCleaner());
         }
@@ -282,7 +281,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
         public override void Parse()
         {
              Driver.Url = Url;
-            var node = Driver.FindElementByXPath("//span[@class='nbvote fn']");
+            var node = Driver.FindElementIfExists(By.XPath("//span[@class='nbvote fn']"));
             if(node == null)
                 return;
             // The " votes" suffix and separator spaces are removed, e.g. "1 234 votes" becomes
@@ -300,7 +299,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
         public override void Parse()
         {
             Driver.Url = Url;
-            var node = Driver.FindElementByXPath("//div[@class='rSnippet']//meta[@itemprop='reviewCount']");
+            var node = Driver.FindElementIfExists(By.XPath("//div[@class='rSnippet']//meta[@itemprop='reviewCount']"));
             if(node == null)
                 return;
             // The count is taken from the meta tag's content attribute, not from visible text.
@@ -317,7 +316,7 @@ namespace BatchCompletor.MoviesNotes.SpecificData
         public override void Parse()
         {
             Driver.Url = Url;
-            var node = Driver.FindElementByXPath("//span[@class='notation-nb-notes']");
+            var node = Driver.FindElementIfExists(By.XPath("//span[@class='notation-nb-notes']"));
             if(node == null)
                 return;
             // The " notes" suffix and separator spaces are removed, e.g. "2 345 notes" becomes
