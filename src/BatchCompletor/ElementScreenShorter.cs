@@ -24,20 +24,22 @@ namespace BatchCompletor
                 var screenshot = ((ITakesScreenshot) _driver).GetScreenshot();
                 // A non-Bitmap decode makes the cast yield null, so it is thrown here and ends in
                 // the catch below.
-                var screen = Image.FromStream(new MemoryStream(screenshot.AsByteArray)) as Bitmap;
+                using var screen = Image.FromStream(new MemoryStream(screenshot.AsByteArray)) as Bitmap;
                 if (screen == null) throw new NullReferenceException();
 
                 var rect = new Rectangle(element.Location, element.Size);
                 // The crop assumes the element's location and size share the screenshot's pixel
                 // coordinates; a rectangle outside the image throws.
-                var producToCopy = screen.Clone(rect, screen.PixelFormat);
+                using var producToCopy = screen.Clone(rect, screen.PixelFormat);
                 screen.Dispose();
 
                 string temp = Path.Combine(Path.GetTempPath(), string.Format("{0}.png", Guid.NewGuid()));
                 producToCopy.Save(temp, System.Drawing.Imaging.ImageFormat.Png);
 
-                // The PNG goes to a temp file first and is uploaded as bytes read back from disk.
+                // The PNG goes to a temp file first and is uploaded as bytes read back from disk,
+                // then the temp file is deleted.
                 recorder.SaveFileByFtp(File.ReadAllBytes(temp));
+                File.Delete(temp);
 
                 return recorder.GetPublicPathFile();
             }

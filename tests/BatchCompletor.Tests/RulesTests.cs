@@ -25,7 +25,8 @@ namespace BatchCompletor.Tests
         [InlineData("VOSTFIMAX", ProjectionType.VostfImax)]
         [InlineData("VFIMAX 3D", ProjectionType.VfImax3D)]
         [InlineData("VOST", ProjectionType.Vost)]
-        [InlineData("VO", ProjectionType.Vost)]
+        [InlineData("VO", ProjectionType.Vo)]
+        [InlineData("VO 3D", ProjectionType.Vo3D)]
         [InlineData("Dolby Atmos", "")]
         public void ProjectionTypeMapsTheLongestCodeFirst(string term, string expected)
         {

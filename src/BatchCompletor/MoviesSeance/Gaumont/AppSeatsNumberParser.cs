@@ -30,9 +30,8 @@ namespace BatchCompletor.MoviesSeance.Gaumont
 			}
 			else
 			{
-				// The XPath starts with "//", so it searches the whole document rather than only
-				// the container.
-				var allSeats = containerElt.FindElements(By.XPath("//table//tr//td"));
+				// The XPath starts with ".//", so it searches only the container.
+				var allSeats = containerElt.FindElements(By.XPath(".//table//tr//td"));
 
 				if (allSeats == null)
 				{

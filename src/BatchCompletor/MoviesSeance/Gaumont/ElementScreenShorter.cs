@@ -24,7 +24,7 @@ namespace BatchCompletor.MoviesSeance.Gaumont
             {
                 // Captures the whole visible browser window, then crops to the element below.
                 var screenshotStorage = ((ITakesScreenshot)_driver).GetScreenshot();
-                var img = Image.FromStream(new MemoryStream(screenshotStorage.AsByteArray)) as Bitmap;
+                using var img = Image.FromStream(new MemoryStream(screenshotStorage.AsByteArray)) as Bitmap;
                 if (img == null)
                 {
                     // A screenshot that does not decode to a Bitmap is routed to the catch block,
@@ -35,13 +35,14 @@ namespace BatchCompletor.MoviesSeance.Gaumont
                 // Crops using the element's page position and size; the rectangle must lie inside
                 // the captured screenshot, or Clone throws and the method returns an empty
                 // address.
-                var screen = img.Clone(new Rectangle(element.Location, element.Size), img.PixelFormat);
+                using var screen = img.Clone(new Rectangle(element.Location, element.Size), img.PixelFormat);
                 img.Dispose();
 
                 var tempFile = Path.Combine(Path.GetTempPath(), string.Format("{0}.png", Guid.NewGuid()));
                 screen.Save(tempFile, ImageFormat.Png);
 
                 recorder.SaveFileByFtp(File.ReadAllBytes(tempFile));
+                File.Delete(tempFile);
 
                 return recorder.GetPublicPathFile();
             }

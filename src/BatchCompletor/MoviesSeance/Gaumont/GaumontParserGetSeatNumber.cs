@@ -84,7 +84,7 @@ public class GaumontParserGetSeatNumber : WebParserAction
 	private void Connection()
 	{
 		if (this.ErrorHappenned() || !this.CanConnect()) return;
-		var emailField = this.Driver.FindElement(By.Id("email"));
+		var emailField = Utility.FindElementIfExists(this.Driver, By.Id("email"));
 		if (emailField == null)
 		{
 			this.Request.StepSucceed = false;

@@ -53,7 +53,7 @@ namespace BatchCompletor.MoviesSeance.Gaumont
 
             var localisationTitle = this.FindNode("//div/h6[@id='localisation-titre']");
 
-            if (!(localisationTitle.Count > 0)) return false;
+            if (!(localisationTitle?.Count > 0)) return false;
 
             var hasGaumontPathern = localisationTitle.Any(node => node.InnerText.Contains("cinémas en France"));
 

@@ -222,9 +222,8 @@ public class GaumontParserSelectFilm : WebParserAction
 				this._films.Append(film);
 		}
 
-		// Showing films alone are enough. Otherwise more than one new film is needed, so a single
-		// film is reported as none found.
-		if (relFilms != null || this._films != null && this._films.Count > 1) return;
+		// Showing films alone are enough. Otherwise at least one new film is needed.
+		if (relFilms != null || this._films != null && this._films.Count > 0) return;
 		WebPageParser.Logger.Warning("No films found");
 		this.Request.StepSucceed = false;
 	}

@@ -61,8 +61,8 @@ namespace BatchCompletor.MoviesSeance.Gaumont
 
             if (splittedWordFromTerm.Any(a => a.Contains(Vo))
                 && splittedWordFromTerm.Any(a => a.Contains(D3)))
-                return Vost3D;
-            if (splittedWordFromTerm.Any(a => a.Contains(Vo))) return Vost;
+                return Vo3D;
+            if (splittedWordFromTerm.Any(a => a.Contains(Vo))) return Vo;
 
             // Empty means unrecognised; callers treat this as no correspondence.
             return string.Empty;

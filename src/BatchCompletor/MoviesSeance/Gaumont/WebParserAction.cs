@@ -61,9 +61,10 @@ namespace BatchCompletor.MoviesSeance.ParserAction
                 Request.CurrentXPath = r == null ? "" : r[0].XPath;
                 return r;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure is reported as null, the same result as no match.
+                // Any failure is logged and reported as null, the same result as no match.
+                Logger.Warning(ex.ToString());
                 return null;
             }
         }
