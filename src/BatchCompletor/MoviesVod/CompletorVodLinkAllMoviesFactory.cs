@@ -13,9 +13,9 @@ namespace BatchCompletor.MoviesVod
 
         protected override List<Cinema> GetMovies()
         {
-            // Sorting by SpectatorNote descending makes the caller's start/offset paging pick the
+            // Sorting by SpectatorNote descending makes the start/offset paging pick the
             // best-rated films first; the whole collection is loaded into memory beforehand.
-            return MongoContext.Instance.CinemaFactory.GetItems().OrderByDescending(a => a.SpectatorNote).ToList();
+            return MongoContext.Instance.CinemaFactory.GetItems().OrderByDescending(a => a.SpectatorNote).Skip(Start).Take(OffSet).ToList();
         }
     }
 }

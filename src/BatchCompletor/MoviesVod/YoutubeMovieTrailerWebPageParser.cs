@@ -32,12 +32,12 @@ namespace BatchCompletor.MoviesVod
                 {
                     try
                     {
-                        var link = $"https://www.youtube.com/results?search_query={movie.obj.Name}  bande annonce";
+                        var link = $"https://www.youtube.com/results?search_query={Uri.EscapeDataString(movie.obj.Name)}  bande annonce";
                         driver.Url = link;
                         SetPageResult(driver);
                         var container = PageResult.SelectNodes("//ytd-video-renderer");
                         // With no results the film is neither changed nor saved.
-                        if (!container.Any()) return;
+                        if (container == null || !container.Any()) return;
                         if (movie.obj.Videos == null)
                         {
                             movie.obj.Videos = new List<Common.SharedObject.Video>();
@@ -76,7 +76,7 @@ namespace BatchCompletor.MoviesVod
                                 }
 
                                 var viewNode = element.SelectNodes(".//ytd-video-meta-block//div[@id='metadata-line']//span");
-                                if (viewNode.Count > 0)
+                                if (viewNode != null && viewNode.Count > 0)
                                 {
                                     var vNode = viewNode.FirstOrDefault(a => a.InnerText.Contains("vues"));
                                     if (vNode != null)

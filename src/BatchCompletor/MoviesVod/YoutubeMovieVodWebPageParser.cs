@@ -57,16 +57,16 @@ namespace BatchCompletor.MoviesVod
                             // entry.
                             try
                             {
-                                // The name goes into the query unescaped, so reserved characters
-                                // in a title change the search.
-                                var url = $"https://www.youtube.com/results?search_query={movie.obj.Name}";
+                                // The name is URL-encoded into the query, so reserved characters
+                                // in a title stay part of the search.
+                                var url = $"https://www.youtube.com/results?search_query={Uri.EscapeDataString(movie.obj.Name)}";
                                 driver.Url = url;
                                 // Fixed two-second wait so results can render before the page is
                                 // captured.
                                 Thread.Sleep(2000);
                                 this.SetPageResult(driver);
                                 var elements = this.PageResult.SelectNodes("//div[@id='results']//ol[@class='item-section']//li");
-                                if (!elements.Any())
+                                if (elements == null || !elements.Any())
                                 {
                                     return;
                                 }

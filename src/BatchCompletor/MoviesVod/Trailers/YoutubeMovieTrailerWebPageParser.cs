@@ -55,11 +55,11 @@ namespace BatchCompletor.MoviesVod.Trailers
                             {
                                 // The query adds the French words for "trailer"; the double space
                                 // has no effect on the search.
-                                var url = $"https://www.youtube.com/results?search_query={movie.obj.Name}  bande annonce";
+                                var url = $"https://www.youtube.com/results?search_query={Uri.EscapeDataString(movie.obj.Name)}  bande annonce";
                                 driver.Url = url;
                                 this.SetPageResult(driver);
                                 var elements = this.PageResult.SelectNodes("//ytd-video-renderer");
-                                if (!elements.Any())
+                                if (elements == null || !elements.Any())
                                 {
                                     return;
                                 }

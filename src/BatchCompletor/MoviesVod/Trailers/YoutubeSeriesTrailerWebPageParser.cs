@@ -60,11 +60,11 @@ namespace BatchCompletor.MoviesVod.Trailers
                                             {
                                                 // Searches by series name, the word "saison" with
                                                 // the season position, and the French for "trailer".
-                                                var url = $"https://www.youtube.com/results?search_query={series.obj.Name} saison {season.Position} bande annonce";
+                                                var url = $"https://www.youtube.com/results?search_query={Uri.EscapeDataString(series.obj.Name)} saison {season.Position} bande annonce";
                                                 driver.Url = url;
                                                 this.SetPageResult(driver);
                                                 var elements = this.PageResult.SelectNodes("//ytd-video-renderer");
-                                                if (!elements.Any())
+                                                if (elements == null || !elements.Any())
                                                 {
                                                     return;
                                                 }
