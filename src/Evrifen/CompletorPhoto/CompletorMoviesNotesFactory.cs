@@ -45,7 +45,7 @@ namespace Evrifen.CompletorPhoto
             // Films with a null or empty ExternalNotes pass; films that already have notes are
             // skipped. The filter runs after paging, so one page can return fewer than OffSet
             // films.
-            var movies = MongoContext.Instance.CinemaFactory.GetProjectedMovies(DateTime.MinValue, DateTime.MinValue, Start, OffSet).Where(a => ((Film)a).ExternalNotes == null || !((Film)a).ExternalNotes.Any());
+            var movies = MongoContext.Instance.CinemaFactory.GetProjectedMovies(DateTime.MinValue, DateTime.MinValue, Start, OffSet).Where(a => a.ExternalNotes == null || !a.ExternalNotes.Any());
             return movies.ToList();
         }
     }

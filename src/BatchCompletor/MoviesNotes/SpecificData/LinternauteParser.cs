@@ -1,7 +1,6 @@
 using System.Text.RegularExpressions;
 using Evrifen.Service.Utilities;
 using OpenQA.Selenium.Chrome;
-using OpenQA.Selenium.Remote;
 
 namespace BatchCompletor.MoviesNotes.SpecificData
 {
@@ -13,9 +12,9 @@ namespace BatchCompletor.MoviesNotes.SpecificData
 
         public override void Parse()
         {
-            ((RemoteWebDriver) Driver).Url = Url;
+            Driver.Url = Url;
 
-            var nodes = ((RemoteWebDriver) Driver).FindElementsByXPath("//div[@class='cine_movie__rating']//span");
+            var nodes = Driver.FindElementsByXPath("//div[@class='cine_movie__rating']//span");
 
             if (nodes == null) return;
             // Every matching span overwrites VoterCount, so the last match on the page is kept. If

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MoreLinq;
 using OpenQA.Selenium.Chrome;
-using OpenQA.Selenium.Remote;
 
 namespace BatchCompletor.MoviesNotes.SpecificData
 {
@@ -14,9 +13,9 @@ namespace BatchCompletor.MoviesNotes.SpecificData
 
         public override void Parse()
         {
-            ((RemoteWebDriver) Driver).Url = Url;
+            Driver.Url = Url;
 
-            var nodes = ((RemoteWebDriver) Driver).FindElementsByXPath("//div[@id='scoreStats']//div[@class='superPageFontColor']//span");
+            var nodes = Driver.FindElementsByXPath("//div[@id='scoreStats']//div[@class='superPageFontColor']//span");
 
             nodes?.Select((o, i) => new {obj = o, index = i})
                 .ForEach(node =>

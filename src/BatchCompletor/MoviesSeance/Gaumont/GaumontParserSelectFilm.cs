@@ -173,7 +173,7 @@ public class GaumontParserSelectFilm : WebParserAction
 		if (choosenProjections.Any(
 			proj =>
 				Utility.RemoveBlankSpace(proj.InnerText)
-					.Contains(this._args.FilmProjectionType.ToString().Replace("_", " "))))
+					.Contains(this._args.FilmProjectionType.Replace("_", " "))))
 			return true;
 		WebPageParser.Logger.Warning("Wanted projection not found");
 		this.Request.StepSucceed = false;
