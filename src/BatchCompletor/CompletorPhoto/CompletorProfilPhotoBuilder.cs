@@ -30,7 +30,7 @@ namespace BatchCompletor.CompletorPhoto
                .OrderByDescending(a => a.Filmography?.Count ?? 0).ThenBy(a => a.ParsedDate).Skip(Start).Take(OffSet).ToList();
             // If no persons are found, EntityNames keeps its previous value.
             if (!_personsWithoutPhoto.Any()) return;
-            EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList().ToList();
+            EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList();
         }
 
         protected override void Persist()

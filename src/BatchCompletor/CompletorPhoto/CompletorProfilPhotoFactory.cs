@@ -31,7 +31,7 @@ namespace BatchCompletor.CompletorPhoto
             // On an empty result EntityNames is left unchanged, null unless set earlier.
             if (_personsWithoutPhoto.Any() == false)
                 return;
-            EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList().ToList();
+            EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList();
         }
 
         protected override void Persist()

@@ -55,9 +55,8 @@ namespace BatchCompletor.MoviesSeance
             // there stops the whole parse.
             var movieSeanceFolderCleaner = new MovieSeanceFolderCleaner(this._movies);
             movieSeanceFolderCleaner.Clean();
-            var numberItems = 0; // default min 1
-            // Number of worker
-            numberItems = 1;
+            // Number of worker, default min 1
+            var numberItems = 1;
             // Groups entries by index divided by the worker count; with 1 worker, every entry is
             // its own batch, so the entries are handled one after another.
             var grouped = this._movies.Take(50).Select((movie, index) => new { movie, index }).GroupBy(g => g.index / numberItems, i => i.movie);

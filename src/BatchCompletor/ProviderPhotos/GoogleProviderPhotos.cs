@@ -37,8 +37,7 @@ namespace BatchCompletor.ProviderPhotos
         /// </summary>
         public override void Compute()
         {
-            var numberItems = 0;
-            numberItems = 8;
+            var numberItems = 8;
             // Pairs each name with its position so the names can be split into fixed-size groups.
             var dataList = EntityNames.Select((movie, index) => new {movie, index});
             // Integer division buckets the names by position. With 8 per group, positions 0-7 form
@@ -82,8 +81,6 @@ namespace BatchCompletor.ProviderPhotos
         {
             using (var driver = new ChromeDriver(ConfigurationManager.AppSettings["chrome-driver-location"], ChromeOptionsProvider.GetChromeOptions()))
             {
-                var jsExecutor = (IJavaScriptExecutor) driver;
-
                 try
                 {
                     Logger.Info(string.Format("Launch processing for {0}", name));

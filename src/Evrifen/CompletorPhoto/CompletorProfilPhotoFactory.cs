@@ -25,7 +25,7 @@ namespace Evrifen.CompletorPhoto
            if (!_personsWithoutPhoto.Any())
                return;
 
-           EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList().ToList();
+           EntityNames = _personsWithoutPhoto.Select(a => a.FullName).ToList();
            
        }
 

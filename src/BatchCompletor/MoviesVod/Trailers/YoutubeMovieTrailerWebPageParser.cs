@@ -67,7 +67,6 @@ namespace BatchCompletor.MoviesVod.Trailers
                                 {
                                     movie.obj.Videos = new List<Common.SharedObject.Video>();
                                 }
-                                var builder = new YoutubeVideoBuilder();
                                 foreach (var element in elements)
                                 {
                                     try
