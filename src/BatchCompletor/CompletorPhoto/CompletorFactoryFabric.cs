@@ -17,17 +17,17 @@ namespace BatchCompletor.CompletorPhoto
         public static CompletorFactoryFabric Instance { get; } = new CompletorFactoryFabric();
         public CompletorFactoryFabric()
         {
-            Add("complete-profile-photo", ((start, offset) => new CompletorProfilPhotoBuilder(start, offset)));
-            Add("complete-evrifen-user-profile",  ((start, offset) => new CompletorEvrifenUserProfileFactory(start, offset)));
-            Add("complete-note-movie"   ,       ((start, offset) => new CompletorAllMoviesNotesBuilder(start, offset)));
-            Add("complete-note-movie-on-display",       ((start, offset) => new CompletorOnDisplayMoviesNotesBuilder(start, offset)));
-            Add("complete-note-next-movie"   ,       ((start, offset) => new CompleteNoteNextMovieNotesBuilder(start, offset)));
-            Add("complete-note-movie-this-week"   , ((start, offset) => new CompletorThisWeekMoviesNotesBuilder(start, offset)));
-            Add("complete-vod-link-movie",      ((start, offset) => new CompletorVodLinkAllMoviesNoSetBuilder(start, offset)));
-            Add("complete-trailer-movie", ((start, offset) => new CompletorMovieTrailerBuilder(start, offset)));
-            Add("complete-trailer-series", ((start, offset) => new CompletorSeriesTrailerBuilder(start, offset)));
-            Add("complete-vod-link-test-movie", ((start, offset) => new CompletorVodLinkTestBuilder(start, offset)));
-            Add("complete-seances-movie", ((start, offset) => new CompletorMoviesSeancesFactory(start, offset)));
+            Add(CompletorProcessorMode.CompleteProfilePhoto, ((start, offset) => new CompletorProfilPhotoBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteEvrifenUserProfile, ((start, offset) => new CompletorEvrifenUserProfileFactory(start, offset)));
+            Add(CompletorProcessorMode.CompleteNoteMovie, ((start, offset) => new CompletorAllMoviesNotesBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteNoteMovieOnDisplay, ((start, offset) => new CompletorOnDisplayMoviesNotesBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteNoteNextMovie, ((start, offset) => new CompleteNoteNextMovieNotesBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteNoteMovieThisWeek, ((start, offset) => new CompletorThisWeekMoviesNotesBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteVodLinkMovie, ((start, offset) => new CompletorVodLinkAllMoviesNoSetBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteTrailerMovie, ((start, offset) => new CompletorMovieTrailerBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteTrailerSeries, ((start, offset) => new CompletorSeriesTrailerBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteVodTestLinkMovie, ((start, offset) => new CompletorVodLinkTestBuilder(start, offset)));
+            Add(CompletorProcessorMode.CompleteSeancesMovie, ((start, offset) => new CompletorMoviesSeancesFactory(start, offset)));
         }
 
         public CompletorBuilder Get(string mode, int start, int offset)

@@ -76,9 +76,7 @@ namespace BatchCompletor.MoviesVod.Trailers
                                                 {
                                                     try
                                                     {
-                                                        // Uses the same site root as Baselink, written out
-                                                        // inline.
-                                                        var video = this.videoBuilder.Build(element, "https://www.youtube.com");
+                                                        var video = this.videoBuilder.Build(element, Baselink);
                                                         if (!video.Link.IsNullOrEmpty())
                                                         {
                                                             if (season.Videos.All(a => a.Link != video.Link))
