@@ -70,9 +70,9 @@ namespace BatchCompletor.MoviesVod
                                     // "3:45" gives 3 min 45 s. A text without ':' throws here and
                                     // skips this result.
                                     var timeArr = Utility.InnerTextCleaner(time.InnerText).Split(':');
-                                    var hour = int.Parse(timeArr[0]);
-                                    var min = int.Parse(timeArr[1]);
-                                    video.Time = new TimeSpan(0, hour, min);
+                                    var minutes = int.Parse(timeArr[0]);
+                                    var seconds = int.Parse(timeArr[1]);
+                                    video.Time = new TimeSpan(0, minutes, seconds);
                                 }
 
                                 var viewNode = element.SelectNodes(".//ytd-video-meta-block//div[@id='metadata-line']//span");

@@ -39,37 +39,37 @@ namespace BatchCompletor.ProviderPhotos
         {
             var numberItems = 8;
             // Pairs each name with its position so the names can be split into fixed-size groups.
-            var dataList = EntityNames.Select((movie, index) => new {movie, index});
+            var dataList = EntityNames.Select((name, index) => new {name, index});
             // Integer division buckets the names by position. With 8 per group, positions 0-7 form
             // group 0 and 8-15 form group 1, so 20 names give groups of 8, 8 and 4.
-            var groupedValues = dataList.GroupBy(g => g.index/numberItems, i => i.movie);
+            var groupedValues = dataList.GroupBy(g => g.index/numberItems, i => i.name);
             foreach (var items in groupedValues)
             {
-                var srvTasks = new Task[items.Count()];
-                for (int num = 0; num < srvTasks.Length; num++)
+                var tasks = new Task[items.Count()];
+                for (int i = 0; i < tasks.Length; i++)
                 {
                     // The loop index is copied so each task keeps its own position rather than the
                     // loop's final value.
-                    int num2 = num;
-                    srvTasks[num] = Task.Factory.StartNew(delegate(object obj)
+                    int i1 = i;
+                    tasks[i] = Task.Factory.StartNew(delegate(object obj)
                     {
                         // Exceptions are logged inside the task, so one failing name leaves
                         // Task.WaitAll and the rest of the group unaffected.
                         try
                         {
-                            Logger.Info(string.Format("Parse {0}...", items.ElementAt(num2)));
-                            Compute(items.ElementAt(num2));
-                            Logger.Info(string.Format("{0} parsed", items.ElementAt(num2)));
+                            Logger.Info(string.Format("Parse {0}...", items.ElementAt(i1)));
+                            Compute(items.ElementAt(i1));
+                            Logger.Info(string.Format("{0} parsed", items.ElementAt(i1)));
                         }
                         catch (Exception ex)
                         {
                             Logger.Error(string.Format("Error : {0}", ex.ToString()));
                         }
-                    }, num);
+                    }, i);
                 }
                 // Blocks until the whole group is done, which caps concurrency at one group's
                 // size.
-                Task.WaitAll(srvTasks);
+                Task.WaitAll(tasks);
             }
         }
 
@@ -184,9 +184,9 @@ namespace BatchCompletor.ProviderPhotos
         /// <summary>
         /// Navigates and refreshes the parsed snapshot of the page.
         /// </summary>
-        protected override void LoadPage(IWebDriver driver, string ulr)
+        protected override void LoadPage(IWebDriver driver, string url)
         {
-            driver.Url = ulr;
+            driver.Url = url;
             SetPageResult(driver);
         }
 

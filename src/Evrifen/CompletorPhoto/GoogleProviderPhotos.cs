@@ -127,9 +127,9 @@ namespace Evrifen.CompletorPhoto
         }
 
        
-        protected override void LoadPage(IWebDriver driver, string ulr)
+        protected override void LoadPage(IWebDriver driver, string url)
         {
-            driver.Url = ulr;
+            driver.Url = url;
             SetPageResult(driver);
          
         }

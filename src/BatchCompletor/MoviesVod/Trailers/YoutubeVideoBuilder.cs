@@ -51,9 +51,9 @@ namespace BatchCompletor.MoviesVod.Trailers
                 // an hour part such as "1:02:03" loses its seconds field, and text that is not a
                 // number throws.
                 var time = timeNode.InnerText.InnerTextCleaner().Split(new[] {':'});
-                var hour = int.Parse(time[0]);
-                var mint = int.Parse(time[1]);
-                video.Time = new TimeSpan(0, hour, mint);
+                var minutes = int.Parse(time[0]);
+                var seconds = int.Parse(time[1]);
+                video.Time = new TimeSpan(0, minutes, seconds);
             }
 
             var viewNumberNodes = element.SelectNodes(".//ytd-video-meta-block//div[@id='metadata-line']//span");
