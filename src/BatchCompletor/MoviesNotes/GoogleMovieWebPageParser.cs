@@ -21,6 +21,9 @@ namespace BatchCompletor.MoviesNotes
     {
         private readonly List<Cinema> _moviesList;
         private readonly List<string> _toIgnore = new List<string>{ "Sens Critique" };
+        // TryLoad accepts a page by the same paths that Parse reads.
+        private const string RatingLinksXPath = "//a[@class='NY3LVe kno-fb-ctx'] | //div[@class='_VIf _UIf _EJf']//a";
+        private const string DefaultLinkXPath = "//div[@class='_VIf _aJf _vLf']//a";
 
         public GoogleMovieWebPageParser(List<Cinema> movieList)
         {
@@ -50,7 +53,7 @@ namespace BatchCompletor.MoviesNotes
                             // Each matched anchor, of either rating links layout, is one rating
                             // panel entry. Its site name and rating are read through the span
                             // classes passed in AddExternalNoteToMovie.
-                            var nodes = PageResult.SelectNodes("//a[@class='NY3LVe kno-fb-ctx'] | //div[@class='_VIf _UIf _EJf']//a");
+                            var nodes = PageResult.SelectNodes(RatingLinksXPath);
                             if (nodes != null && nodes.Any())
                             {
                                 foreach (var node in nodes)
@@ -63,7 +66,7 @@ namespace BatchCompletor.MoviesNotes
                                 // This is the single-link layout used when the multi-link panel is
                                 // absent. If neither layout is present, the film is left
                                 // unchanged.
-                                var defaultNode = PageResult.SelectSingleNode("//div[@class='_VIf _aJf _vLf']//a");
+                                var defaultNode = PageResult.SelectSingleNode(DefaultLinkXPath);
                                 if(defaultNode == null)
                                     return;
                                 AddExternalNoteToMovie(movie.obj, defaultNode);
@@ -122,8 +125,8 @@ namespace BatchCompletor.MoviesNotes
             SetPageResult(driver);
             // An attempt succeeds if either the rating links or the single default link exist.
             // Parse then selects from the same PageResult.
-            return PageResult.SelectNodes("//a[@class='NY3LVe kno-fb-ctx'] | //div[@class='_VIf _UIf _EJf']//a") != null
-                || PageResult.SelectSingleNode("//div[@class='_VIf _aJf _vLf']//a") != null;
+            return PageResult.SelectNodes(RatingLinksXPath) != null
+                || PageResult.SelectSingleNode(DefaultLinkXPath) != null;
         }
 
         public HashSet<Commentator> ParseExternalSite(ExternalNote externalNote, string link, ChromeDriver driver)
